@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		//screen pixels per world unit
-		const float Scale = 20f;
+		const float Scale = 16f;
 
 		public static Camera mainCamera
 		{
