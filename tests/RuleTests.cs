@@ -25,7 +25,7 @@ public class RuleTests : Play
 		manager._paused = false;
 		home.BuildUnit(2, "middle");
 		Assert.Equal(2f, home._buildTimer);
-		home.BuildUnit(1, "left");
+		home.BuildUnit(1, "right");
 		Assert.Equal(2, home._builtType);
 		Assert.Equal("middle", home._buildPath);
 		//BaseUpper spawns on the lane's last tile
