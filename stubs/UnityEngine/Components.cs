@@ -18,9 +18,10 @@ namespace UnityEngine
 			{
 				foreach(GameObject go in Engine.scene)
 				{
-					if(go && go.GetComponent<Camera>() != null)
+					Camera camera = go.GetComponent<Camera>();
+					if(camera)
 					{
-						return go.GetComponent<Camera>();
+						return camera;
 					}
 				}
 				return null;
