@@ -126,7 +126,7 @@ public class MovingUnit : Unit
 		}
 	}
 	//called by another unit
-	public override void TakeDamage(int damage, Unit owner)
+	public override void TakeDamage(int damage, Unit attacker)
 	{
 		// _unspawning stops a second Remove when further hits land after hp has reached 0.
 		_hp -= damage;
