@@ -105,7 +105,7 @@ public class Healer : MovingUnit
 	{
 		// Tracks the lowest hp seen so far, so the most wounded ally in reach wins; ties keep the
 		// first found.
-		int steps = 9999;
+		int lowestHp = 9999;
 		foreach(Unit unit in units)
 		{
 			if(unit._path == _path || !matchPath)
@@ -115,10 +115,10 @@ public class Healer : MovingUnit
 				
 				// Full-health allies never qualify; reach is twice the range plus noise, e.g.
 				// 2.5*2+0.5 = 5.5.
-				if(dist <= attackRange*2 + _rangeNoise && unit._hp < unit._maxHp && unit._hp < steps)
+				if(dist <= attackRange*2 + _rangeNoise && unit._hp < unit._maxHp && unit._hp < lowestHp)
 				{
 					_targetUnit = unit;
-					steps = unit._hp;
+					lowestHp = unit._hp;
 				}
 			}
 		}
