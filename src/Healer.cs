@@ -111,11 +111,10 @@ public class Healer : MovingUnit
 			if(unit._path == _path || !matchPath)
 			{
 				float dist = Vector3.Distance(unit.transform.position, transform.position);
-				float attackRange = _range;
 				
 				// Full-health allies never qualify; reach is twice the range plus noise, e.g.
 				// 2.5*2+0.5 = 5.5.
-				if(dist <= attackRange*2 + _rangeNoise && unit._hp < unit._maxHp && unit._hp < lowestHp)
+				if(dist <= _range*2 + _rangeNoise && unit._hp < unit._maxHp && unit._hp < lowestHp)
 				{
 					_targetUnit = unit;
 					lowestHp = unit._hp;
