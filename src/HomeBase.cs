@@ -177,9 +177,9 @@ public class HomeBase : Unit
 		if(_owner != null && _manager != null && _buildTimer > 0 && _owner._index == _manager._currentPlayer)
 		{
 			//fraction of the build time left
-			float x = _buildTimer / _buildTimes[_builtType];
-			// x is the fraction of time left, so the bar shrinks: 1.5 s left of 2 s draws 75 of
-			// 100 pixels. GUI y runs downward, hence Screen.height - pos.y.
+			float percentage = _buildTimer / _buildTimes[_builtType];
+			// percentage is the fraction of time left, so the bar shrinks: 1.5 s left of 2 s draws
+			// 75 of 100 pixels. GUI y runs downward, hence Screen.height - pos.y.
 			Vector3 pos = Camera.mainCamera.WorldToScreenPoint(transform.position);
 			//box constraints
 			pos = new Vector3(Mathf.Clamp(pos.x, 0+_buildRect.width/2, Screen.width-_buildRect.width/2),
@@ -191,7 +191,7 @@ public class HomeBase : Unit
 			//foreground bar, scaled by the fraction of build time left
 			GUI.DrawTexture(new Rect(
 				pos.x - _buildRect.width / 2, Screen.height - pos.y, 
-				_buildRect.width*x, _buildRect.height), _buildFg);
+				_buildRect.width*percentage, _buildRect.height), _buildFg);
 		}
 	}
 }
