@@ -32,12 +32,12 @@ public class Pathing : MonoBehaviour
 		//assign path
 		string name = "left";
 		//list to contain the path
-		List<Grid> _list = new List<Grid>();
+		List<Grid> gridList = new List<Grid>();
 		//walk along z first, then along x
 		while(x >= -18+2)
 		{
 			//all terms as parameters in this function
-			AddGrid(_list, x, y, z, name, false); 
+			AddGrid(gridList, x, y, z, name, false); 
 			// Left lane: 13 tiles down z at x=8 (z 6 to -18), then 12 along x (6 to -16), 25 in
 			// all.
 			if(z > -18)
@@ -50,11 +50,11 @@ public class Pathing : MonoBehaviour
 			}
 		}
 		//mark the ends of the lane as bases
-		_list[0].SetHomeMat();
+		gridList[0].SetHomeMat();
 		// Index 0 and Count-1 are the base tiles; Grid.NextGrid never moves units onto them.
-		_list[_list.Count-1].SetHomeMat();
+		gridList[gridList.Count-1].SetHomeMat();
 		//insert the reference to the list of lanes, see Grid script for reference
-		_paths.Add(name, _list);
+		_paths.Add(name, gridList);
 		
 	//lane path "right":
 		//same as above but switched priority
@@ -65,12 +65,12 @@ public class Pathing : MonoBehaviour
 		// on from the left lane.
 		index = 0;
 		name = "right";
-		_list = new List<Grid>();
+		gridList = new List<Grid>();
 		while(z >= -18+2)
 		{
 			// Right lane: 13 tiles along x at z=8 (x 6 to -18), then 12 down z (6 to -16), 25 in
 			// all.
-			AddGrid(_list, x, y, z, name, false);
+			AddGrid(gridList, x, y, z, name, false);
 			//walk along x first, then along z
 			if(x > -18)
 			{
@@ -82,9 +82,9 @@ public class Pathing : MonoBehaviour
 			}
 		}
 		//same as above
-		_list[0].SetHomeMat();
-		_list[_list.Count-1].SetHomeMat();
-		_paths.Add(name, _list);
+		gridList[0].SetHomeMat();
+		gridList[gridList.Count-1].SetHomeMat();
+		_paths.Add(name, gridList);
 		
 	//lane path "middle":
 		//same as above but now going diagonally across the middle of the table
@@ -93,17 +93,17 @@ public class Pathing : MonoBehaviour
 		z = 6;
 		index = 0;
 		name = "middle";
-		_list = new List<Grid>();
+		gridList = new List<Grid>();
 		while(z >= -18+2)
 		{
 			// Middle lane: 12 diagonal tiles from (6, 6) to (-16, -16).
-			AddGrid(_list, x, y, z, name, false);
+			AddGrid(gridList, x, y, z, name, false);
 			x -= 2;
 			z -= 2;
 		}
-		_list[0].SetHomeMat();
-		_list[_list.Count-1].SetHomeMat();
-		_paths.Add(name, _list);
+		gridList[0].SetHomeMat();
+		gridList[gridList.Count-1].SetHomeMat();
+		_paths.Add(name, gridList);
 	}
 	
 	// Update is called once per frame
