@@ -132,7 +132,7 @@ public class Healer : MovingUnit
 		if (_owner != null && _manager != null)
 		{
 			//Get percentage
-			float percentage = (float)_mana / (float)_maxMana;
+			float percentage = (float)_mana / _maxMana;
 			
 			//Get screen position
 			Vector3 pos = Camera.mainCamera.WorldToScreenPoint(transform.position);

@@ -186,7 +186,7 @@ public class Unit : MonoBehaviour
 		if (_owner != null && _manager != null)
 		{
 			//Get percentage
-			float percentage = (float)_hp / (float)_maxHp;
+			float percentage = (float)_hp / _maxHp;
 			
 			//Get screen position
 			Vector3 pos = Camera.mainCamera.WorldToScreenPoint(transform.position);
