@@ -14,8 +14,8 @@ public class Archer : MovingUnit
 		_attackDamage = 15;
 		_attackTimerCooldown = 2;
 		_maxHp = 40;
-		// Setting _hp after _maxHp starts the unit at full health; base.Start only finds the
-		// manager, so the order with it doesn't matter.
+		// Setting _hp after _maxHp starts the unit at full health; base.Start only looks up
+		// scene objects, so the order with it doesn't matter.
 		_hp = _maxHp;
 		_range = 3.5F;
 	}

@@ -107,8 +107,8 @@ public class MovingUnit : Unit
 				//move with the move speed when the distance is less than the move speed
 				if(distance < _moveSpeed)
 				{
-					// Within 3 units the speed is _moveSpeed, 3 per second; further away it equals
-					// the distance, e.g. 6 per second when 6 away.
+					// Within _moveSpeed units the speed is _moveSpeed per second; further away it
+					// equals the distance, e.g. 6 per second when 6 away.
 					transform.Translate(Vector3.forward * Time.deltaTime * _moveSpeed);
 				}
 				//otherwise move with a speed of the distance left
